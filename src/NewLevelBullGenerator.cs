@@ -1,0 +1,90 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns enemies under this object on a self-rescheduling timer until the saved LevelId's count in
+/// noOfBullsInLevel is reached.
+/// </summary>
+public class NewLevelBullGenerator : MonoBehaviour {
+
+	private static NewLevelBullGenerator Instance;
+
+	public  static NewLevelBullGenerator instance {
+		get { return Instance; }
+	}
+
+	void Awake(){
+		Instance = this;
+	}
+
+	public GameObject[] orcsPoll;
+	public Transform[] genetationPoint;
+	public float regenerationTime;
+	public GameObject orcParentObj;
+	public GameObject[] orcTargetPoints;
+	public int counter;
+	public int breakPoint;
+	public int generateLimit;
+	public int counterSizeinc;
+	public int[] noOfBullsInLevel;
+	public int counterBull;
+
+	private Vector3 ElephantOrignalScale;
+	private GameObject elephant;
+
+	void Start ()
+	{
+		counter=0;
+		breakPoint = 10;
+		orcParentObj = this.gameObject;
+		GenerateOrc ();
+	}
+	public void  GenerateOrc()
+	{
+		// LevelId must index noOfBullsInLevel. Once the count is reached, no further Invoke is
+		// queued and spawning stops.
+		if (counterBull < noOfBullsInLevel [PlayerPrefs.GetInt ("LevelId")]) {
+			counterBull++;
+			counterSizeinc++;
+		// A skipped spawn still uses up one of the level's enemies.
+		if (transform.childCount <= generateLimit) {
+				counter++;
+				elephant = Instantiate (orcsPoll [Random.Range (0, orcsPoll.Length)], genetationPoint [Random.Range (0, genetationPoint.Length)].transform.position, Quaternion.identity, orcParentObj.transform);
+			
+				// Spawns 4–6 add 0.25 to the parent's scale, 7–9 add 0.75, 10–13 add 1, and the
+				// rest use the parent's scale.
+				if (counterSizeinc > 3 && counterSizeinc <= 6) {
+					ElephantOrignalScale = orcParentObj.transform.localScale;
+					elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x + 0.25f, ElephantOrignalScale.y + 0.25f, ElephantOrignalScale.z + 0.25f);
+				} else if (counterSizeinc > 6 && counterSizeinc <= 9) {
+					ElephantOrignalScale = orcParentObj.transform.localScale;
+					elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x + 0.75f, ElephantOrignalScale.y + 0.75f, ElephantOrignalScale.z + 0.75f);
+				} else if (counterSizeinc > 9 && counterSizeinc <= 13) {
+					ElephantOrignalScale = orcParentObj.transform.localScale;
+					elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x + 1, ElephantOrignalScale.y + 1, ElephantOrignalScale.z + 1.0f);
+				} else {
+					ElephantOrignalScale = orcParentObj.transform.localScale;
+					elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x, ElephantOrignalScale.y, ElephantOrignalScale.z);
+				}
+				Mathf.Clamp (regenerationTime, 2, 6);
+				// If the delay is at least 5 on the tenth spawn, it drops by 2.5; e.g. 6 becomes
+				// 3.5, then stays.
+				if (counter == breakPoint && regenerationTime >= 5) {
+					regenerationTime -= 2.5f;
+					breakPoint += 10;
+				}
+
+			} 
+		Invoke ("GenerateOrc", regenerationTime);
+	}
+		
+	}
+	public GameObject GetOrcTarget()
+	{
+		return orcTargetPoints [Random.Range(0,orcTargetPoints.Length)];
+	}
+	void Update ()
+	{
+		
+
+	}
+}
