@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using DG.Tweening;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class GameManager : MonoBehaviour
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class PromoIcon : MonoBehaviour
 {

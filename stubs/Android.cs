@@ -1,0 +1,28 @@
+// Stand-in for Unity's Android bridge (AndroidJavaClass, AndroidJavaObject, AndroidJavaRunnable).
+// There is no device: runOnUiThread runs the runnable at once, and other calls answer a
+// stand-in object or the type's default.
+namespace UnityEngine
+{
+    public delegate void AndroidJavaRunnable();
+
+    public class AndroidJavaObject
+    {
+        public AndroidJavaObject(string className, params object[] args) { }
+
+        public void Call(string methodName, params object[] args)
+        {
+            if (methodName == "runOnUiThread") ((AndroidJavaRunnable)args[0])();
+        }
+
+        public T Call<T>(string methodName, params object[] args) => Answer<T>();
+        public T CallStatic<T>(string methodName, params object[] args) => Answer<T>();
+        public T GetStatic<T>(string fieldName) => Answer<T>();
+
+        static T Answer<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default;
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}
