@@ -118,7 +118,7 @@ public static class Program
         game.player = player;
         game.playerSpawnPoint = Many("PlayerSpawnPoint", 10);
         for (int i = 0; i < 10; i++) game.playerSpawnPoint[i].transform.position = new Vector3(0f, 0f, -10f * i);
-        game.levelTime = new[] { 120, 120, 150, 150, 180, 180, 200, 200, 240, 240 };
+        game.levelTime = new[] { 90, 120, 150, 180, 210, 240, 270, 300, 330, 360 };
         game.bullGeneratorScript = generator.gameObject;
     }
 

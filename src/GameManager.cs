@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour
         {
             wavesNo++;
             NewLevelBullGenerator.instance.counterBull = 0;
-            NewLevelBullGenerator.instance.noOfBullsInLevel[0] = NewLevelBullGenerator.instance.noOfBullsInLevel[0] + 2;
+            NewLevelBullGenerator.instance.noOfBullsInLevel[UnityEngine.PlayerPrefs.GetInt("LevelId")] = NewLevelBullGenerator.instance.noOfBullsInLevel[UnityEngine.PlayerPrefs.GetInt("LevelId")] + 2;
             NewLevelBullGenerator.instance.GenerateOrc();
             GuiManager.instance.monstersKilled = 0;
             Invoke("waveTextShow",.5f);

@@ -7,8 +7,8 @@ public class LevelLocks : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        noOfLevelComplete = PlayerPrefs.GetInt("LevelComplete");
-        // A LevelComplete count of N hides the first N locks, so levelLock needs at least N
+        noOfLevelComplete = PlayerPrefs.GetInt("unlockedlevel");
+        // An unlockedlevel count of N hides the first N locks, so levelLock needs at least N
         // entries. A count of zero hides none.
         for (int i = 1; i <=noOfLevelComplete; i++)
         {

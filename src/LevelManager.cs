@@ -44,6 +44,7 @@ public class LevelManager : MonoBehaviour {
 	{
 		SoundManager.instance.ButtonAudioSource.Play ();
 		currentlevelNo = levelNo;
+		PlayerPrefs.SetInt ("LevelId", levelNo - 1);
 	// The level number is not sent; every load logs the same fixed parameter value.
 	FirebaseAnalytics.LogEvent ("loadlevel", "percent1", 2.4f);
 		
