@@ -26,6 +26,15 @@ public abstract class GameTest
         Engine.Step(0.05f);
     }
 
+    // A LevelManager in the level scene, counting down the given kills.
+    protected static LevelManager KillTally(int kills)
+    {
+        var levels = Add<LevelManager>();
+        levels.levelKills = new[] { kills };
+        levels.levelButtons = new UnityEngine.UI.Button[0];
+        return levels;
+    }
+
     protected static GameObject Obj(string name = "Object", float x = 0f, float y = 0f, float z = 0f)
     {
         var o = new GameObject(name);
