@@ -24,17 +24,19 @@ public class GuiManager : MonoBehaviour
 
     public void SetUiPanels(int panelNo)
     {
-        for (int i = 0; i < uiPanels.Length; i++)
-        {
-            uiPanels[i].SetActive(i == panelNo);
-        }
+        ShowOnly(uiPanels, panelNo);
     }
 
     public void SetDescriptionPanels(int panelNo)
     {
-        for (int i = 0; i < descriptionPanels.Length; i++)
+        ShowOnly(descriptionPanels, panelNo);
+    }
+
+    void ShowOnly(GameObject[] panels, int panelNo)
+    {
+        for (int i = 0; i < panels.Length; i++)
         {
-            descriptionPanels[i].SetActive(i == panelNo);
+            panels[i].SetActive(i == panelNo);
         }
     }
 
