@@ -48,9 +48,8 @@ public void Adbutton()
         Debug.Log("should show reward");
         if (AppLovin.IsIncentInterstitialReady())
         {
-            // Cancels every pending Invoke on this component, both the Stoped countdown and the
-            // afteragain polling.
-            CancelInvoke();
+            // Cancels the Stoped countdown; the afteragain polling goes on.
+            CancelInvoke("Stoped");
 
             IsPreloadingRewardedVideo = false;
 
@@ -86,7 +85,10 @@ public void Adbutton()
 
 	public void  onAppLovinEventReceived(string ev)
 	{
-		showToastOnUiThread ("onAppLovinEventReceived fun");
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			showToastOnUiThread ("onAppLovinEventReceived fun");
+		}
 		// Only exact REWARDAPPROVED or REWARDAPPROVEDINFO revive the player. LOADED or LOADFAILED
 		// clear the flag only after Adbutton found no ad ready.
 		if ( ev.Contains( "REWARD" ) )

@@ -71,7 +71,7 @@ public class NavigationScript : MonoBehaviour {
 		
 		
     public void LookAtPlayer(){
-		transform.LookAt (target.transform,target.transform.position);
+		transform.LookAt (target.transform,Vector3.up);
 	}
 	
 	public void KeepingDistance() {

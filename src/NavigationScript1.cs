@@ -68,6 +68,6 @@ public class NavigationScript1 : MonoBehaviour {
   
     public void LookAtPlayer()
     {
-        gameObject.transform.LookAt (target.transform, target.transform.position);
+        gameObject.transform.LookAt (target.transform, Vector3.up);
     }
 }

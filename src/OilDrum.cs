@@ -47,20 +47,20 @@ public class OilDrum : MonoBehaviour
 			Instantiate (fireParticles);
 			fireParticles.SetActive (true);
 			onceFlag = false;
-			// Enemies 1 and 2 get hp 0 and 3–5 start moving.
-			Enemy1.gameObject.GetComponent <DamageManager> ().hp = 0;
-			Enemy2.gameObject.GetComponent <DamageManager> ().hp = 0;
+			// Enemies 1 and 2 get hp 0 and 3–5 start moving; one already killed and removed is passed over.
+			if (Enemy1) Enemy1.gameObject.GetComponent <DamageManager> ().hp = 0;
+			if (Enemy2) Enemy2.gameObject.GetComponent <DamageManager> ().hp = 0;
 		
-			Enemy3.gameObject.GetComponent <FollowPath> ().enabled = true;
-			Enemy4.gameObject.GetComponent <FollowPath> ().enabled = true;
-			Enemy5.gameObject.GetComponent <FollowPath> ().enabled = true;
+			if (Enemy3) Enemy3.gameObject.GetComponent <FollowPath> ().enabled = true;
+			if (Enemy4) Enemy4.gameObject.GetComponent <FollowPath> ().enabled = true;
+			if (Enemy5) Enemy5.gameObject.GetComponent <FollowPath> ().enabled = true;
 			SoundManager.instance.SoundAudioSource.Play();
 	}
 	}
 
 	public void EnemyKilledFirst()
 	{
-		// Only enemies 1 and 2 are checked before use. Enemies 3–5 must still exist here.
+		// Each enemy is checked before use, as one killed earlier may already be removed.
 		if (Enemy1) {
 			Enemy1.gameObject.GetComponent <FollowPath> ().enabled = true;
 			Enemy1.GetComponent<Animation> ().CrossFade ("RunForwardFastNoGun");
@@ -69,8 +69,8 @@ public class OilDrum : MonoBehaviour
 			Enemy2.gameObject.GetComponent <FollowPath> ().enabled = true;
 			Enemy2.GetComponent<Animation> ().CrossFade ("RunForwardFastNoGun");
 }
-		Enemy3.gameObject.GetComponent <FollowPath> ().enabled = true;
-		Enemy4.gameObject.GetComponent <FollowPath> ().enabled = true;
-		Enemy5.gameObject.GetComponent <FollowPath> ().enabled = true;
+		if (Enemy3) Enemy3.gameObject.GetComponent <FollowPath> ().enabled = true;
+		if (Enemy4) Enemy4.gameObject.GetComponent <FollowPath> ().enabled = true;
+		if (Enemy5) Enemy5.gameObject.GetComponent <FollowPath> ().enabled = true;
 	}
 }

@@ -59,7 +59,7 @@ public class OrcGenerator : MonoBehaviour
 				ElephantOrignalScale = orcParentObj.transform.localScale;
 				elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x, ElephantOrignalScale.y, ElephantOrignalScale.z);
 			}
-			Mathf.Clamp (regenerationTime, 2, 6);
+			regenerationTime = Mathf.Clamp (regenerationTime, 2, 6);
 			// If the delay is at least 5 on the tenth spawn, it drops by 2.5; e.g. 6 becomes 3.5,
 			// then stays.
 			if (counter == breakPoint && regenerationTime >= 5) {

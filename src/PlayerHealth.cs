@@ -45,13 +45,11 @@ public class PlayerHealth : MonoBehaviour
         healthIndicator.fillAmount = (Mathf.Lerp(maximum, minimum, t))/100;
         healthText.text = (playerHealth + " / 100").ToString();
         t += 0.5f * Time.deltaTime;
-        // After reaching the end, the endpoints swap and t resets, so the bar keeps easing back
-        // and forth between the two values.
+        // After reaching the end, the start point moves to the end and t resets, so the bar
+        // settles on the current value.
         if (t > 1.0f)
         {
-            float temp = maximum;
             maximum = minimum;
-            minimum = temp;
             t = 0.0f;
         }
     }

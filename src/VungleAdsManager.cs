@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Singleton kept across scene loads; each Awake replaces instance with the newest copy. Start
-/// brings up both Vungle and AppLovin.
+/// Singleton kept across scene loads; a copy made when its scene loads again destroys itself.
+/// Start brings up both Vungle and AppLovin.
 /// </summary>
 public class VungleAdsManager : MonoBehaviour
 {
@@ -25,6 +25,11 @@ public class VungleAdsManager : MonoBehaviour
 
     private void Awake()
     {
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         instance = this;
 
         DontDestroyOnLoad(this);

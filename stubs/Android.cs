@@ -1,13 +1,16 @@
 // Stand-in for Unity's Android bridge (AndroidJavaClass, AndroidJavaObject, AndroidJavaRunnable).
-// There is no device: runOnUiThread runs the runnable at once, and other calls answer a
-// stand-in object or the type's default.
+// There is no device: off Android, as in the engine, no Java object can be made; on Android
+// runOnUiThread runs the runnable at once, and other calls answer a stand-in object or the default.
 namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
 
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            if (Application.platform != RuntimePlatform.Android) throw new System.Exception("JNI: no Java VM on this platform");
+        }
 
         public void Call(string methodName, params object[] args)
         {

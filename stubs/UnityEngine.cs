@@ -147,7 +147,8 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
+        public T GetComponent<T>() where T : Component =>
+            destroyed ? throw new MissingReferenceException(name + " has been destroyed") : components.OfType<T>().FirstOrDefault();
 
         public static GameObject FindGameObjectWithTag(string tag) =>
             Engine.objects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
@@ -205,7 +206,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Schedule(methodName, Time.time + time, 0f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Schedule(methodName, Time.time + time, repeatRate);
-        public void CancelInvoke() => Engine.timers.RemoveAll(t => ReferenceEquals(t.owner, this) && t.invoke != null);
+        public void CancelInvoke(string methodName = null) =>
+            Engine.timers.RemoveAll(t => ReferenceEquals(t.owner, this) && t.invoke != null && (methodName == null || t.invoke == methodName));
 
         void Schedule(string methodName, float due, float repeatRate) =>
             Engine.timers.Add(new Timer
@@ -287,6 +289,11 @@ namespace UnityEngine
             Vector3 d = target.position - position;
             eulerAngles = new Vector3(-MathF.Atan2(d.y, MathF.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg, MathF.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0f);
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     internal class Timer

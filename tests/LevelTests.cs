@@ -204,6 +204,16 @@ public class LevelTests : GameTest
         Assert.Equal(2, GuiManager.instance.monstersKilled);
         Assert.Equal(0, enemies[0].GetComponent<DamageManager>().hp);
         Assert.False(drum.onceFlag);
+
+        Program.Setup();
+        drum = Drum(out enemies);
+        enemies[0].GetComponent<DamageManager>().hp = 0;
+        enemies[2].GetComponent<DamageManager>().hp = 0;
+        Program.Run(3.1f);
+        drum.drumStrength = 0;
+        Program.Run(0.1f);
+        Assert.True(SoundManager.instance.SoundAudioSource.isPlaying);
+        Assert.Equal(3, GuiManager.instance.monstersKilled);
     }
 
     [Fact]
