@@ -43,7 +43,7 @@ public class PlayerHealth : MonoBehaviour
     {
         // t goes from 0 to 1 in about 2 seconds, at 0.5 per second.
         healthIndicator.fillAmount = (Mathf.Lerp(maximum, minimum, t))/100;
-        healthText.text = (playerHealth + " / 100").ToString();
+        healthText.text = playerHealth + " / 100";
         t += 0.5f * Time.deltaTime;
         // After reaching the end, the start point moves to the end and t resets, so the bar
         // settles on the current value.

@@ -66,12 +66,11 @@ public class TimeRewardTest : MonoBehaviour
 
         currentDate = System.DateTime.Now;
         string sysDateStringOld = PlayerPrefs.GetString("sysString");
-        long temp = Convert.ToInt64(sysDateStringOld);
 
         // Rebuilds the DateTime from the long written by ToBinary; the string must hold a whole
         // number, or Convert.ToInt64 throws. This local hides the oldDate field, which so stays
         // default.
-        DateTime oldDate = DateTime.FromBinary(temp);
+        DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(sysDateStringOld));
 
         print("oldDate: " + oldDate);
 

@@ -21,7 +21,7 @@ public class TruckHealth : MonoBehaviour
         {
             LevelManager.instance.currentLevelKills--;
             Debug.Log("TRUCK DESTROYED");
-            GameObject particles = Instantiate(fireParticles);
+            Instantiate(fireParticles);
             fireParticles.SetActive(true);
             onceFlag = false;
             // Needs a FollowPath on this same object.

@@ -118,13 +118,8 @@ public class VungleAdsManager : MonoBehaviour
         // THIS CHUNK OF CODE IS REQUIRED FOR VUNGLE TO INITIALIZE
         string[] placementsArray = new string[placements.Keys.Count];
         placements.Keys.CopyTo(placementsArray, 0);
-        string appId;
-        {
-            // Set correct app ID for Android
-            appId = this.androidAppID;
-        }
         // Actually init the SDK
-        Vungle.init(appId, placementsArray);
+        Vungle.init(androidAppID, placementsArray);
         // Handlers are attached after init is requested. adInited turns true only when
         // onInitializeEvent fires.
         initializeEventHandlers();
