@@ -101,11 +101,11 @@ public class GameManager : MonoBehaviour
     }
     public void waves()
     {
-        if (GuiManager.instance.monstersKilled >= NewLevelBullGenerator.instance.noOfBullsInLevel[UnityEngine.PlayerPrefs.GetInt("LevelId")])
+        if (GuiManager.instance.monstersKilled >= NewLevelBullGenerator.instance.noOfBullsInLevel[PlayerPrefs.GetInt("LevelId")])
         {
             wavesNo++;
             NewLevelBullGenerator.instance.counterBull = 0;
-            NewLevelBullGenerator.instance.noOfBullsInLevel[UnityEngine.PlayerPrefs.GetInt("LevelId")] = NewLevelBullGenerator.instance.noOfBullsInLevel[UnityEngine.PlayerPrefs.GetInt("LevelId")] + 2;
+            NewLevelBullGenerator.instance.noOfBullsInLevel[PlayerPrefs.GetInt("LevelId")] = NewLevelBullGenerator.instance.noOfBullsInLevel[PlayerPrefs.GetInt("LevelId")] + 2;
             NewLevelBullGenerator.instance.GenerateOrc();
             GuiManager.instance.monstersKilled = 0;
             Invoke("waveTextShow",.5f);
@@ -114,7 +114,7 @@ public class GameManager : MonoBehaviour
         }
         // A level is complete after 2 waves at LevelId 0, 3 at LevelId 1 and 4 otherwise. The
         // generator is disabled, and OnLevelComplete follows 0.3 s later.
-        if (UnityEngine.PlayerPrefs.GetInt("LevelId") == 0)
+        if (PlayerPrefs.GetInt("LevelId") == 0)
         {
             if (wavesNo >= 2)
             {
@@ -122,7 +122,7 @@ public class GameManager : MonoBehaviour
                 Invoke("levelComplete", .3f);
             }
         }
-        else if (UnityEngine.PlayerPrefs.GetInt("LevelId") == 1)
+        else if (PlayerPrefs.GetInt("LevelId") == 1)
         {
             if (wavesNo >= 3)
             {

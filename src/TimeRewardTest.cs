@@ -47,7 +47,7 @@ public class TimeRewardTest : MonoBehaviour
         if (PlayerPrefs.GetInt("oneTimeTime") == 0)
         {
 
-            PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+            PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
             PlayerPrefs.SetInt("oneTimeTime", 1);
 
 
@@ -64,7 +64,7 @@ public class TimeRewardTest : MonoBehaviour
 
         totalCashLevelSelection.text = PlayerPrefs.GetInt("TotalCash").ToString();
 
-        currentDate = System.DateTime.Now;
+        currentDate = DateTime.Now;
         string sysDateStringOld = PlayerPrefs.GetString("sysString");
 
         // Rebuilds the DateTime from the long written by ToBinary; the string must hold a whole
@@ -142,7 +142,7 @@ public class TimeRewardTest : MonoBehaviour
 
                 // Resetting the baseline is what makes each threshold count from the previous
                 // reward, not from first run.
-                PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+                PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
 
 
 
@@ -178,7 +178,7 @@ public class TimeRewardTest : MonoBehaviour
 
                     GuiManager.instance.rewardPanel.SetActive(true);
 
-                    PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+                    PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
 
 
                     int x = PlayerPrefs.GetInt("TotalCash");
@@ -209,7 +209,7 @@ public class TimeRewardTest : MonoBehaviour
 
                     GuiManager.instance.rewardPanel.SetActive(true);
 
-                    PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+                    PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
 
 
                     int x = PlayerPrefs.GetInt("TotalCash");
@@ -237,7 +237,7 @@ public class TimeRewardTest : MonoBehaviour
 
                     GuiManager.instance.rewardPanel.SetActive(true);
 
-                    PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+                    PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
                     int x = PlayerPrefs.GetInt("TotalCash");
                     x += 360;
                     PlayerPrefs.SetInt("TotalCash", x);
@@ -264,7 +264,7 @@ public class TimeRewardTest : MonoBehaviour
 
                 GuiManager.instance.rewardPanel.SetActive(true);
 
-                PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+                PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
                 int x = PlayerPrefs.GetInt("TotalCash");
                 x += 400;
                 PlayerPrefs.SetInt("TotalCash", x);
@@ -293,7 +293,7 @@ public class TimeRewardTest : MonoBehaviour
                 PlayerPrefs.SetInt("totalRewardGet", 3);
                 GuiManager.instance.rewardPanel.SetActive(true);
 
-                PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+                PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
                 int x = PlayerPrefs.GetInt("TotalCash");
                 x += 450;
                 PlayerPrefs.SetInt("TotalCash", x);
@@ -318,7 +318,7 @@ public class TimeRewardTest : MonoBehaviour
                 PlayerPrefs.SetInt("totalRewardGet", 2);
                 GuiManager.instance.rewardPanel.SetActive(true);
 
-                PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+                PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
 
                 int x = PlayerPrefs.GetInt("TotalCash");
                 x += 520;
@@ -341,7 +341,7 @@ public class TimeRewardTest : MonoBehaviour
                 PlayerPrefs.SetInt("totalRewardGet", 1);
                 GuiManager.instance.rewardPanel.SetActive(true);
 
-                PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+                PlayerPrefs.SetString("sysString", DateTime.Now.ToBinary().ToString());
                 int x = PlayerPrefs.GetInt("TotalCash");
                 x += 600;
                 PlayerPrefs.SetInt("TotalCash", x);
@@ -369,9 +369,9 @@ public class TimeRewardTest : MonoBehaviour
     /// the cash labels are refreshed here, so totalCashLevelSelection shows the old value until
     /// rewritten elsewhere.
     /// </summary>
-    private void HandleShowResult(UnityEngine.Advertisements.ShowResult result)
+    private void HandleShowResult(ShowResult result)
     {
-        if (result == UnityEngine.Advertisements.ShowResult.Finished)
+        if (result == ShowResult.Finished)
         {
             int x = PlayerPrefs.GetInt("TotalCash");
             x += 20;
@@ -384,13 +384,13 @@ public class TimeRewardTest : MonoBehaviour
             Debug.Log("Video completed - Offer a reward to the player");
 
         }
-        else if (result == UnityEngine.Advertisements.ShowResult.Skipped)
+        else if (result == ShowResult.Skipped)
         {
             //Ignore any reward.
             Debug.LogWarning("Video was skipped - Do NOT reward the player");
 
         }
-        else if (result == UnityEngine.Advertisements.ShowResult.Failed)
+        else if (result == ShowResult.Failed)
         {
             Debug.LogError("Video failed to show");
         }
