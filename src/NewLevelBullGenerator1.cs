@@ -19,7 +19,7 @@ public class NewLevelBullGenerator1 : MonoBehaviour
     private GameObject elephant;
     public int[] noOfBullsInLevel;
     public int counterBull;
-    private int generationPiont;
+    private int lastGenerationPoint;
     
     private static NewLevelBullGenerator1 Instance;
     public static NewLevelBullGenerator1 instance
@@ -51,7 +51,7 @@ public class NewLevelBullGenerator1 : MonoBehaviour
         {
             // A repeat of the last spawn point is skipped without counting, and the next attempt
             // happens after the usual delay.
-            if (currentPoint != generationPiont)
+            if (currentPoint != lastGenerationPoint)
             {
                 // The count goes up even when the child limit then blocks the spawn, so skipped
                 // spawns use up the level's quota.
@@ -59,8 +59,8 @@ public class NewLevelBullGenerator1 : MonoBehaviour
                 if (this.transform.childCount <= generateLimit)
                 {
                     counter++;
-                    generationPiont =currentPoint;
-                    elephant = Instantiate(orcsPoll[Random.Range(0, orcsPoll.Length)], genetationPoint[generationPiont].transform.position, Quaternion.identity, orcParentObj.transform);
+                    lastGenerationPoint =currentPoint;
+                    elephant = Instantiate(orcsPoll[Random.Range(0, orcsPoll.Length)], genetationPoint[lastGenerationPoint].transform.position, Quaternion.identity, orcParentObj.transform);
                     ElephantOrignalScale = orcParentObj.transform.localScale;
                     elephant.transform.localScale = new Vector3(ElephantOrignalScale.x, ElephantOrignalScale.y, ElephantOrignalScale.z);
 
