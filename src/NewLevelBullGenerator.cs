@@ -28,7 +28,7 @@ public class NewLevelBullGenerator : MonoBehaviour {
 	public int[] noOfBullsInLevel;
 	public int counterBull;
 
-	private Vector3 ElephantOrignalScale;
+	private Vector3 ElephantOriginalScale;
 	private GameObject elephant;
 
 	void Start ()
@@ -53,17 +53,17 @@ public class NewLevelBullGenerator : MonoBehaviour {
 				// Spawns 4–6 add 0.25 to the parent's scale, 7–9 add 0.75, 10–13 add 1, and the
 				// rest use the parent's scale.
 				if (counterSizeinc > 3 && counterSizeinc <= 6) {
-					ElephantOrignalScale = orcParentObj.transform.localScale;
-					elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x + 0.25f, ElephantOrignalScale.y + 0.25f, ElephantOrignalScale.z + 0.25f);
+					ElephantOriginalScale = orcParentObj.transform.localScale;
+					elephant.transform.localScale = new Vector3 (ElephantOriginalScale.x + 0.25f, ElephantOriginalScale.y + 0.25f, ElephantOriginalScale.z + 0.25f);
 				} else if (counterSizeinc > 6 && counterSizeinc <= 9) {
-					ElephantOrignalScale = orcParentObj.transform.localScale;
-					elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x + 0.75f, ElephantOrignalScale.y + 0.75f, ElephantOrignalScale.z + 0.75f);
+					ElephantOriginalScale = orcParentObj.transform.localScale;
+					elephant.transform.localScale = new Vector3 (ElephantOriginalScale.x + 0.75f, ElephantOriginalScale.y + 0.75f, ElephantOriginalScale.z + 0.75f);
 				} else if (counterSizeinc > 9 && counterSizeinc <= 13) {
-					ElephantOrignalScale = orcParentObj.transform.localScale;
-					elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x + 1, ElephantOrignalScale.y + 1, ElephantOrignalScale.z + 1.0f);
+					ElephantOriginalScale = orcParentObj.transform.localScale;
+					elephant.transform.localScale = new Vector3 (ElephantOriginalScale.x + 1, ElephantOriginalScale.y + 1, ElephantOriginalScale.z + 1.0f);
 				} else {
-					ElephantOrignalScale = orcParentObj.transform.localScale;
-					elephant.transform.localScale = new Vector3 (ElephantOrignalScale.x, ElephantOrignalScale.y, ElephantOrignalScale.z);
+					ElephantOriginalScale = orcParentObj.transform.localScale;
+					elephant.transform.localScale = new Vector3 (ElephantOriginalScale.x, ElephantOriginalScale.y, ElephantOriginalScale.z);
 				}
 				regenerationTime = Mathf.Clamp (regenerationTime, 2, 6);
 				// If the delay is at least 5 on the tenth spawn, it drops by 2.5; e.g. 6 becomes

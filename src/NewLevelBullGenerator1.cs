@@ -15,7 +15,7 @@ public class NewLevelBullGenerator1 : MonoBehaviour
     public int breakPoint;
     public int generateLimit;
     public int counterSizeinc;
-    private Vector3 ElephantOrignalScale;
+    private Vector3 ElephantOriginalScale;
     private GameObject elephant;
     public int[] noOfBullsInLevel;
     public int counterBull;
@@ -61,8 +61,8 @@ public class NewLevelBullGenerator1 : MonoBehaviour
                     counter++;
                     lastGenerationPoint =currentPoint;
                     elephant = Instantiate(orcsPoll[Random.Range(0, orcsPoll.Length)], genetationPoint[lastGenerationPoint].transform.position, Quaternion.identity, orcParentObj.transform);
-                    ElephantOrignalScale = orcParentObj.transform.localScale;
-                    elephant.transform.localScale = new Vector3(ElephantOrignalScale.x, ElephantOrignalScale.y, ElephantOrignalScale.z);
+                    ElephantOriginalScale = orcParentObj.transform.localScale;
+                    elephant.transform.localScale = new Vector3(ElephantOriginalScale.x, ElephantOriginalScale.y, ElephantOriginalScale.z);
 
                     // The delay is kept between 2 and 6 seconds. At every 10th spawn, a delay of 5
                     // or more drops by 2.5, e.g. 6 becomes 3.5. From then on the delay stays below
